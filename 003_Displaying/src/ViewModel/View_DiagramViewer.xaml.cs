@@ -27,7 +27,7 @@ namespace Displaying.ViewModel
                 // The event may be raised off the UI thread, so the drawing and the bound Diagram
                 // property are built on the dispatcher instead. BeginInvoke only queues the work
                 // and returns at once.
-                App.Current.Dispatcher.BeginInvoke(showDiagram_delegate, _data);
+                System.Windows.Application.Current.Dispatcher.BeginInvoke(showDiagram_delegate, _data);
             }
             catch (System.Reflection.TargetInvocationException excp)
             {

@@ -1,4 +1,4 @@
-using Utils.Settings;
+using static Utils.Settings;
 
 namespace Displaying.ViewModel
 {
