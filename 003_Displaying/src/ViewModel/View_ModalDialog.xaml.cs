@@ -52,7 +52,7 @@ namespace Displaying.ViewModel
             set
             {
                 subDialog = value;
-                OnPropertyChanged("ModalSubDialog");
+                OnPropertyChanged("SubDialog");
             }
         }
         private ModalDialogViewModel subDialog;
