@@ -368,7 +368,7 @@ namespace Displaying.ViewModel
                 int num = i % perColumn;
                 int num1 = i / perColumn;
 
-                System.Windows.Media.Pen pen = pens[i];
+                System.Windows.Media.Pen pen = pens[i % pens.Count];
 
                 var line = new System.Windows.Media.LineGeometry(
                     new System.Windows.Point(drawXMax + 30 * num1 + 5, x1 + num * 5),
