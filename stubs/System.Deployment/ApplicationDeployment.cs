@@ -20,6 +20,6 @@ namespace System.Deployment.Application
             get { throw new InvalidOperationException("The application is not network deployed."); }
         }
 
-        public Version CurrentVersion { get; private set; }
+        public Version CurrentVersion { get; }
     }
 }
