@@ -29,6 +29,9 @@ namespace Displaying.View
             binding.ElementName = Name;
             binding.Path = new PropertyPath("Value");
             binding.Mode = BindingMode.TwoWay;
+            // LimitChanged never runs for a default limit, so the rule takes the box's limits here.
+            doubleValidationRule.Max = Max;
+            doubleValidationRule.Min = Min;
             // Also validates when Value is pushed into the text, so a value set from code outside
             // Min..Max is flagged too.
             doubleValidationRule.ValidatesOnTargetUpdated = true;
@@ -71,8 +74,8 @@ namespace Displaying.View
             o.doubleValidationRule.Max = o.Max;
             o.doubleValidationRule.Min = o.Min;
             var expression = o.GetBindingExpression(DoubleBox.TextProperty);
-            // Before Loaded there is no binding yet, and the rule picks up the limits once it is
-            // attached.
+            // Before Loaded there is no binding yet; DoubleBoxLoaded copies the limits again when it
+            // attaches the rule.
             if (expression != null)
                 expression.UpdateTarget();
         }

@@ -35,8 +35,8 @@ namespace Displaying.View
 
         Binding binding;
         /// <summary>
-        /// There is one rule per box. LimitChanged copies Min and Max into it, because the rule
-        /// holds no link to these properties.
+        /// There is one rule per box. IntBoxLoaded and LimitChanged copy Min and Max into it,
+        /// because the rule holds no link to these properties.
         /// </summary>
         IntValidationRule intValidationRule = new IntValidationRule();
 
@@ -55,6 +55,9 @@ namespace Displaying.View
             binding.ElementName = this.Name;
             binding.Path = new PropertyPath("Value");
             binding.Mode = BindingMode.TwoWay;
+            // LimitChanged never runs for a default limit, so the rule takes the box's limits here.
+            intValidationRule.Max = Max;
+            intValidationRule.Min = Min;
             // Validate when Value is written into Text as well, so a Value outside the limits
             // shows as an error straight away.
             intValidationRule.ValidatesOnTargetUpdated = true;
