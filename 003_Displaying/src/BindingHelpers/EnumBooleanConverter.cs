@@ -33,14 +33,16 @@ namespace Displaying.BindingHelpers
         }
 
         /// <summary>
-        /// The incoming value is not inspected; the parsed parameter member is returned whatever it
-        /// is.
+        /// Only a checked button writes its member back; an unchecked one leaves the source as it is.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             string parameterString = parameter as string;
             if (parameterString == null)
                 return DependencyProperty.UnsetValue;
+
+            if (!true.Equals(value))
+                return Binding.DoNothing;
 
             return Enum.Parse(targetType, parameterString);
         }

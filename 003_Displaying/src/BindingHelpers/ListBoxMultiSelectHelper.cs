@@ -27,6 +27,13 @@ namespace Displaying.BindingHelpers
         /// </summary>
         private static bool updateInProgress = false;
 
+        /// <summary>
+        /// The handler each list box puts on its model list, kept so that it can be taken off a
+        /// list that is replaced.
+        /// </summary>
+        private static readonly DependencyProperty ModelHandlerProperty =
+            DependencyProperty.RegisterAttached("ModelHandler", typeof(NotifyCollectionChangedEventHandler), typeof(ListBoxMultiSelectHelper));
+
         public static IList GetSelectedItems(DependencyObject d)
         {
             return (IList)d.GetValue(SelectedItemsProperty);
@@ -46,14 +53,24 @@ namespace Displaying.BindingHelpers
             // The model's selection is pushed into the list box first, and only then are both
             // sides watched.
             UpdateListBoxFromSelection(listBox);
-            ((INotifyCollectionChanged)modelSelection).CollectionChanged += (param0, param1) =>
+            var modelHandler = (NotifyCollectionChangedEventHandler)listBox.GetValue(ModelHandlerProperty);
+            // Both handlers are made once per list box, so replacing the list adds none.
+            if (modelHandler == null)
             {
-                UpdateListBoxFromSelection(listBox);
-            };
-            listBox.SelectionChanged += (param0, param1) =>
-            {
-                UpdateSelectionFromListBox(listBox);
-            };
+                modelHandler = (param0, param1) =>
+                {
+                    UpdateListBoxFromSelection(listBox);
+                };
+                listBox.SetValue(ModelHandlerProperty, modelHandler);
+                listBox.SelectionChanged += (param0, param1) =>
+                {
+                    UpdateSelectionFromListBox(listBox);
+                };
+            }
+            if (e.OldValue != null)
+                ((INotifyCollectionChanged)e.OldValue).CollectionChanged -= modelHandler;
+            if (modelSelection != null)
+                ((INotifyCollectionChanged)modelSelection).CollectionChanged += modelHandler;
         }
 
         private static void UpdateListBoxFromSelection(ListBox listBox)
@@ -73,7 +90,8 @@ namespace Displaying.BindingHelpers
 
         private static void UpdateSelectionFromListBox(ListBox listBox)
         {
-            if (updateInProgress)
+            // With no model list there is nothing to write the selection into.
+            if (updateInProgress || GetSelectedItems(listBox) == null)
                 return;
             updateInProgress = true;
             IList modelSelection = GetSelectedItems(listBox);

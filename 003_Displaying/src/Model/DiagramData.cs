@@ -69,6 +69,12 @@ namespace Displaying.Model
                     if (curve[j] < min) min = curve[j];
                 }
             }
+            // Lists that are all empty give 0 and 1 as well.
+            if (min > max)
+            {
+                min = 0;
+                max = 1;
+            }
         }
 
     }

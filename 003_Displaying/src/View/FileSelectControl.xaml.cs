@@ -33,7 +33,7 @@ namespace Displaying.View
             get { return (string)GetValue(DefaultExtensionProperty); }
             set { SetValue(DefaultExtensionProperty, value); }
         }
-        public static readonly DependencyProperty FilterProperty = DependencyProperty.Register("Filter", typeof(string), typeof(FileSelectControl), new PropertyMetadata("All documents (*.*)|.*"));
+        public static readonly DependencyProperty FilterProperty = DependencyProperty.Register("Filter", typeof(string), typeof(FileSelectControl), new PropertyMetadata("All documents (*.*)|*.*"));
         public string Filter
         {
             get { return (string)GetValue(FilterProperty); }
@@ -71,9 +71,7 @@ namespace Displaying.View
                 dlg.FileName = FilePath;
                 dlg.DefaultExt = DefaultExtension;
                 dlg.Filter = Filter;
-                // Existence is not checked here even when CheckFileExists is true, so typed or
-                // picked paths to missing files are accepted.
-                dlg.CheckFileExists = false;
+                dlg.CheckFileExists = CheckFileExists;
                 if (dlg.ShowDialog() == true)
                 {
                     FilePath = dlg.FileName;

@@ -71,9 +71,8 @@ namespace Displaying.View
             //
             try
             {
-                // Writing an empty string at startup replaces whatever is on the clipboard with
-                // empty text.
-                Clipboard.SetData(DataFormats.Text, "");
+                // Only reads the clipboard, so whatever the user has on it stays.
+                Clipboard.GetDataObject();
             }
             catch (Exception)
             {

@@ -315,7 +315,7 @@ namespace Displaying.ViewModel
                 System.Windows.Media.Brushes.Green,
                 System.Windows.Media.Brushes.Blue,
                 System.Windows.Media.Brushes.Brown,
-                System.Windows.Media.Brushes.DarkOrange,
+                System.Windows.Media.Brushes.Purple,
                 System.Windows.Media.Brushes.DarkOrange,
                 System.Windows.Media.Brushes.DeepPink,
                 System.Windows.Media.Brushes.DarkRed,
