@@ -94,6 +94,37 @@ public class SettingsTests
         Assert.Equal(new[] { 1, 2 }, list);
         Assert.Equal(new[] { 5 }, bad);
     }
+
+    [Fact]
+    public void AShorterListWrittenOverALongerOneReadsBackAlone()
+    {
+        string file = NewFile();
+        var settings = new Settings(file);
+        settings.Write("Ints", new List<int> { 7, 8, 9 });
+        settings.Write("Ints", new List<int> { 1 });
+
+        var ints = new List<int>();
+        new Settings(file).Read("Ints", ref ints);
+        File.Delete(file + ".xml");
+
+        Assert.Equal(new[] { 1 }, ints);
+    }
+
+    [Fact]
+    public void AFileThatCannotBeReadIsNotSavedOver()
+    {
+        string file = NewFile() + ".xml";
+        File.WriteAllText(file, "<settings><Count>3</Count>");
+
+        var settings = new Settings(file);
+        int count = 0;
+        Assert.False(settings.Read("Count", ref count));
+        settings.Write("Count", 4);
+        string text = File.ReadAllText(file);
+        File.Delete(file);
+
+        Assert.Equal("<settings><Count>3</Count>", text);
+    }
 }
 
 public class ExtensionTests

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Xml;
@@ -11,6 +12,10 @@ namespace Utils
     {
         private string name = "";
         private XmlDocument xmlDocument = new XmlDocument();
+        /// <summary>
+        /// Set when the file exists but could not be read, so Save leaves it as it is.
+        /// </summary>
+        private bool keepFile = false;
 
         public Settings(string name)
         {
@@ -50,9 +55,9 @@ namespace Utils
             string text = "";
             bool success = this.Read(xPath, ref text);
             double newValue = value;
-            // Parsing uses the current culture, as does the matching Write, so files are culture
-            // dependent.
-            success = success && Double.TryParse(text, out newValue);
+            // Parsing uses the invariant culture, as does the matching Write, so files do not
+            // depend on the machine's culture.
+            success = success && Double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out newValue);
 
             if (success)
                 value = newValue;
@@ -157,7 +162,7 @@ namespace Utils
 
         public void Write(string xPath, double value)
         {
-            this.Write(xPath, value.ToString());
+            this.Write(xPath, value.ToString(CultureInfo.InvariantCulture));
         }
 
         public void Write(string xPath, int value)
@@ -177,8 +182,8 @@ namespace Utils
         }
 
         /// <summary>
-        /// Only writes indices up to the current count; stale higher-numbered Value nodes from a
-        /// longer earlier list stay in the file and will be read back.
+        /// Writes Value0 up to the current count and removes the higher-numbered Value nodes that a
+        /// longer earlier list left.
         /// </summary>
         public void Write(string xPath, List<bool> values)
         {
@@ -186,6 +191,7 @@ namespace Utils
             {
                 this.Write(xPath + "/Value" + i, values[i]);
             }
+            removeValuesFrom(xPath, values.Count);
         }
 
         public void Write(string xPath, List<double> values)
@@ -194,6 +200,7 @@ namespace Utils
             {
                 this.Write(xPath + "/Value" + i, values[i]);
             }
+            removeValuesFrom(xPath, values.Count);
         }
 
         public void Write(string xPath, List<int> values)
@@ -202,6 +209,7 @@ namespace Utils
             {
                 this.Write(xPath + "/Value" + i, values[i]);
             }
+            removeValuesFrom(xPath, values.Count);
         }
 
         public void Write(string xPath, List<string> values)
@@ -210,6 +218,7 @@ namespace Utils
             {
                 this.Write(xPath + "/Value" + i, values[i]);
             }
+            removeValuesFrom(xPath, values.Count);
         }
 
         public void Write(string xPath, ObservableCollection<string> values)
@@ -218,6 +227,7 @@ namespace Utils
             {
                 this.Write(xPath + "/Value" + i, values[i]);
             }
+            removeValuesFrom(xPath, values.Count);
         }
 
 
@@ -231,14 +241,19 @@ namespace Utils
             {
                 // Loads from the working-directory file first; any failure falls through to
                 // isolated storage.
-                XmlTextReader reader = new XmlTextReader(name);
-                // Clearing the resolver stops external entities and DTDs from being fetched.
-                reader.XmlResolver = null;
-                xmlDocument.Load(reader);
-                reader.Close();
+                using (XmlTextReader reader = new XmlTextReader(name))
+                {
+                    // Clearing the resolver stops external entities and DTDs from being fetched.
+                    reader.XmlResolver = null;
+                    xmlDocument.Load(reader);
+                    reader.Close();
+                }
             }
             catch
             {
+                // A file that is there but locked or malformed is not saved over, so its settings
+                // are not lost.
+                keepFile = File.Exists(name);
                 try
                 {
                     using (IsolatedStorageFile isoStore = IsolatedStorageFile.GetUserStoreForAssembly())
@@ -266,7 +281,9 @@ namespace Utils
         private void Save()
         {
             // Always saves to the plain file, never to isolated storage, even when the load came
-            // from there.
+            // from there; a file that could not be read is left as it is.
+            if (keepFile)
+                return;
             using (XmlWriter writer = XmlWriter.Create(name))
             {
                 xmlDocument.WriteTo(writer);
@@ -275,6 +292,22 @@ namespace Utils
         }
 
         #endregion
+
+        /// <summary>
+        /// Removes Value nodes from index count on, and saves only when one was there.
+        /// </summary>
+        private void removeValuesFrom(string xPath, int count)
+        {
+            XmlNode node = xmlDocument.SelectSingleNode("settings/" + xPath + "/Value" + count);
+            if (node == null)
+                return;
+            while (node != null)
+            {
+                node.ParentNode.RemoveChild(node);
+                node = xmlDocument.SelectSingleNode("settings/" + xPath + "/Value" + ++count);
+            }
+            Save();
+        }
 
         /// <summary>
         /// Walks the path one segment at a time, creating each missing element under the previous
