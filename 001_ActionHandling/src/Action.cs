@@ -66,8 +66,9 @@ namespace ActionHandling
 
         public void FireGenericEvent(object[] args)
         {
-            if (_autoDebugEventHandler != null)
-                _autoDebugEventHandler(this, new ActionGenericEventArgs(args));
+            EventHandler<ActionGenericEventArgs> handler = _autoDebugEventHandler;
+            if (handler != null)
+                handler(this, new ActionGenericEventArgs(args));
         }
 
         /// <summary>

@@ -89,8 +89,9 @@ namespace ActionHandling
 
 		private void OnStateChanged(Action action, ActionState state, Exception exception)
 		{
-			if (StateChanged != null)
-				StateChanged(this, new ActionStateEventArgs(action.GetType().Name, state, exception));
+			EventHandler<ActionStateEventArgs> stateChanged = StateChanged;
+			if (stateChanged != null)
+				stateChanged(this, new ActionStateEventArgs(action.GetType().Name, state, exception));
 		}
 	}
 }
