@@ -301,11 +301,12 @@ namespace Utils
             XmlNode node = xmlDocument.SelectSingleNode("settings/" + xPath + "/Value" + count);
             if (node == null)
                 return;
-            while (node != null)
+            do
             {
                 node.ParentNode.RemoveChild(node);
                 node = xmlDocument.SelectSingleNode("settings/" + xPath + "/Value" + ++count);
             }
+            while (node != null);
             Save();
         }
 
