@@ -29,8 +29,8 @@ public class Job
         {
             // Identifier is written into a 20-byte native buffer and name into a 40-byte one;
             // longer strings must fit these sizes.
-            Module1.fc((byte*)(t->identifier), 20, identifier);
-            Module1.fc((byte*)(t->name), 40, name);
+            TextBuffers.WriteAnsi((byte*)(t->identifier), 20, identifier);
+            TextBuffers.WriteAnsi((byte*)(t->name), 40, name);
             // Status is held unsigned here but stored signed natively, so values above
             // int.MaxValue wrap negative.
             t->status = (int)status;

@@ -12,7 +12,7 @@ public class NetworkDescription
          {
              // SSID is read from the struct base through a helper, while MACAddress and
              // authentification are built directly from their native buffers.
-             Module1.ff(ref SSID, (byte*)unmanaged);
+             TextBuffers.ReadUtf8(ref SSID, (byte*)unmanaged);
              MACAddress = new string(unmanaged->MACAddress);
              authentification = new string(unmanaged->authentification);
              signalLevel = unmanaged->signalLevel;
@@ -30,9 +30,9 @@ public class NetworkDescription
         {
             // Each text field is written into a 200-byte native buffer; SSID and authentification
             // use a different helper from MACAddress.
-            Module1.fe((byte*)t, 200, SSID);
-            Module1.fc((byte*)(t->MACAddress), 200, MACAddress);
-            Module1.fe((byte*)(t->authentification), 200, authentification);
+            TextBuffers.WriteUtf8((byte*)t, 200, SSID);
+            TextBuffers.WriteAnsi((byte*)(t->MACAddress), 200, MACAddress);
+            TextBuffers.WriteUtf8((byte*)(t->authentification), 200, authentification);
             t->signalLevel = signalLevel;
             t->channel = channel;
             t->mode = mode;

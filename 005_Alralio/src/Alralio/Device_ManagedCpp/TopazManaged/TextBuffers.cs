@@ -4,14 +4,15 @@ using System.Text;
 namespace Alralio.Device_ManagedCpp.TopazManaged
 {
     /// <summary>
-    /// The module's helpers that copy strings into and out of the native records' text buffers.
+    /// Helpers that copy strings into and out of the native records' text buffers.
     /// </summary>
-    static class Module1
+    static class TextBuffers
     {
         /// <summary>
-        /// Writes text as single-byte characters, cut to size - 1 bytes and zero-terminated.
+        /// Writes text in the ANSI code page (Encoding.Default), cut to size - 1 bytes and
+        /// zero-terminated.
         /// </summary>
-        public static unsafe void fc(byte* buffer, int size, string text)
+        public static unsafe void WriteAnsi(byte* buffer, int size, string text)
         {
             write(buffer, size, Encoding.Default.GetBytes(text));
         }
@@ -19,7 +20,7 @@ namespace Alralio.Device_ManagedCpp.TopazManaged
         /// <summary>
         /// Writes text as UTF-8, cut to size - 1 bytes and zero-terminated.
         /// </summary>
-        public static unsafe void fe(byte* buffer, int size, string text)
+        public static unsafe void WriteUtf8(byte* buffer, int size, string text)
         {
             write(buffer, size, Encoding.UTF8.GetBytes(text));
         }
@@ -27,7 +28,7 @@ namespace Alralio.Device_ManagedCpp.TopazManaged
         /// <summary>
         /// Reads the zero-terminated UTF-8 string that starts at buffer.
         /// </summary>
-        public static unsafe void ff(ref string text, byte* buffer)
+        public static unsafe void ReadUtf8(ref string text, byte* buffer)
         {
             int length = 0;
             while (buffer[length] != 0)
