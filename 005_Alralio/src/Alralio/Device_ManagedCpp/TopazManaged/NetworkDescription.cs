@@ -1,4 +1,3 @@
-using System.Web;
 using Alralio.Device_Cpp;
 
 namespace Alralio.Device_ManagedCpp.TopazManaged

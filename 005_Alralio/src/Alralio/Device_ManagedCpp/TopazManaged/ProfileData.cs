@@ -1,4 +1,3 @@
-using System.Web;
 using Alralio.Device_Cpp;
 
 namespace Alralio.Device_ManagedCpp.TopazManaged
@@ -10,12 +9,12 @@ public class ProfileData
     {
         unsafe public ProfileData(Alralio.Device_Cpp.Topaz.ProfileData* unmanaged)
         {
-            int t_t;
+            int channel;
 
             spectralValuesUncorrected = new float[5][];
             differences = new float[5][];
             blendingFactors = new float[5];
-            t_t = 0;
+            channel = 0;
             float* p = (float*)unmanaged;
             // Three consecutive float blocks: spectra at byte 0, differences at 620 (5 x 31 x 4
             // bytes), blending factors at 1240.
@@ -24,21 +23,21 @@ public class ProfileData
 
             do
             {
-                spectralValuesUncorrected[t_t]= new float[31];
+                spectralValuesUncorrected[channel]= new float[31];
                 for (int i=0; i<31; ++i)
                 {
-                    spectralValuesUncorrected[t_t][i] = *(p++);
+                    spectralValuesUncorrected[channel][i] = *(p++);
                 }
-                differences[t_t]= new float[31];
+                differences[channel]= new float[31];
                 for (int i = 0; i < 31; ++i)
                 {
-                    differences[t_t][i] = *(q++);
+                    differences[channel][i] = *(q++);
                 }
 
-                blendingFactors[t_t] = *(r++);
+                blendingFactors[channel] = *(r++);
 
-                ++t_t;
-            } while (t_t < 5);
+                ++channel;
+            } while (channel < 5);
         }
 
         public unsafe ProfileData op_Assign(Alralio.Device_Cpp.Topaz.ProfileData* unmanaged)
@@ -53,42 +52,42 @@ public class ProfileData
         public unsafe Alralio.Device_Cpp.Topaz.ProfileData* op_Implicit(Alralio.Device_Cpp.Topaz.ProfileData* t)
         {
 
-            int t_t = 0;
+            int channel = 0;
             float* p = (float*)t;
             float* q = (float*)((byte*)t + 620);
             float* r = (float*)((byte*)t + 1240);
 
             // Every row needs at least 31 entries or indexing throws; rows past the fifth are
             // never written.
-            foreach (float[] rowIterator in spectralValuesUncorrected)
+            foreach (float[] spectrum in spectralValuesUncorrected)
             {
-                int t_s = 0;
-                float[] colIterator = rowIterator;
+                int i = 0;
+                float[] row = spectrum;
 
-                for (; t_s < 31; ++t_s)
+                for (; i < 31; ++i)
                 {
-                    *(p++) = colIterator[t_s];
+                    *(p++) = row[i];
                 }
 
                 // If differences has fewer rows than spectra, this stops after writing only that
                 // row's spectra.
-                if (differences.Length <= t_t)
+                if (differences.Length <= channel)
                 {
                     break;
                 }
 
-                t_s = 0;
-                colIterator = differences[t_t];
-                for (; t_s < 31; ++t_s)
+                i = 0;
+                row = differences[channel];
+                for (; i < 31; ++i)
                 {
-                    *(q++) = colIterator[t_s];
+                    *(q++) = row[i];
                 }
 
-                *(r++) = blendingFactors[t_t];
+                *(r++) = blendingFactors[channel];
                 
-                ++t_t;
+                ++channel;
                 // Caps output at five channels so writes stay inside the native block.
-                if (5 <= t_t)
+                if (5 <= channel)
                 {
                     break;
                 }
@@ -104,30 +103,30 @@ public class ProfileData
         /// </summary>
         public ProfileData()
         {
-            int t_t;
+            int channel;
 
             spectralValuesUncorrected = new float[5][];
             differences = new float[5][];
             blendingFactors = new float[5];
-            t_t = 0;
+            channel = 0;
 
             do
             {
-                spectralValuesUncorrected[t_t] = new float[31];
+                spectralValuesUncorrected[channel] = new float[31];
                 for (int i = 0; i < 31; ++i)
                 {
-                    spectralValuesUncorrected[t_t][i] = -1.0f;
+                    spectralValuesUncorrected[channel][i] = -1.0f;
                 }
-                differences[t_t] = new float[31];
+                differences[channel] = new float[31];
                 for (int i = 0; i < 31; ++i)
                 {
-                    differences[t_t][i] = -1.0f;
+                    differences[channel][i] = -1.0f;
                 }
 
-                blendingFactors[t_t] = -1.0f;
+                blendingFactors[channel] = -1.0f;
 
-                ++t_t;
-            } while (t_t < 5);
+                ++channel;
+            } while (channel < 5);
         }
 
         public float[][] spectralValuesUncorrected;

@@ -1,4 +1,3 @@
-using System.Web;
 using Alralio.Device_Cpp;
 
 namespace Alralio.Device_ManagedCpp.TopazManaged
@@ -19,7 +18,7 @@ public class Sample
             spectralValues = new float[5][];
             LabCh = new float[5][];
 
-            int t_t = 0;
+            int channel = 0;
             // Spectral data starts at byte 12; five rows of 31 floats span 620 bytes, ending at
             // byte 632, where the LabCh block begins.
             float* p = (float*)((byte*)unmanaged + 12);
@@ -27,21 +26,21 @@ public class Sample
             do
             {
 
-                spectralValues[t_t] = new float[31];
+                spectralValues[channel] = new float[31];
                 for (int i = 0; i < 31; ++i)
                 {
-                    spectralValues[t_t][i] = *(p++);
+                    spectralValues[channel][i] = *(p++);
                 }
 
 
-                LabCh[t_t] = new float[5];
+                LabCh[channel] = new float[5];
                 for (int i = 0; i < 5; ++i)
                 {
-                    LabCh[t_t][i] = *(q++);
+                    LabCh[channel][i] = *(q++);
                 }
                 
-                ++t_t;
-            } while (t_t < 5);
+                ++channel;
+            } while (channel < 5);
             
         }
 

@@ -1,4 +1,3 @@
-using System.Web;
 using System.Runtime.InteropServices;
 using Alralio.Device_Cpp;
 
