@@ -21,7 +21,6 @@ namespace CrtImplementationDetails
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
-                RuntimeHelpers.PrepareConstrainedRegions();
                 Monitor.Enter(@lock, ref lockTaken);
                 // Preparing the delegate now means calling it during shutdown needs no compiling
                 // that could fail.
@@ -72,7 +71,6 @@ namespace CrtImplementationDetails
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
-                RuntimeHelpers.PrepareConstrainedRegions();
                 // The same static lock as AddHandler keeps registration from changing the stack
                 // while it is enumerated.
                 Monitor.Enter(@lock, ref lockTaken);
