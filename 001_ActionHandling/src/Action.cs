@@ -14,13 +14,9 @@ namespace ActionHandling
         public abstract void Run();
 
         /// <summary>
-        /// Event handler pointer
+        /// Handlers attached to ActionEvent
         /// </summary>
-        private EventHandler<ActionGenericEventArgs> _autoDebugEventHandler;
-
-        public Action()
-        {
-        }
+        private EventHandler<ActionGenericEventArgs> _actionEventHandler;
 
         /// <summary>
         /// Generic event raised by the action
@@ -30,7 +26,7 @@ namespace ActionHandling
             add
             {
                 EventHandler<ActionGenericEventArgs> handler =
-                    _autoDebugEventHandler;
+                    _actionEventHandler;
                 EventHandler<ActionGenericEventArgs> initialHandler;
                 // If another thread changes the handler list between the read and the exchange,
                 // CompareExchange returns that newer list and the loop retries with it.
@@ -41,14 +37,14 @@ namespace ActionHandling
                         (EventHandler<ActionGenericEventArgs>)
                         Delegate.Combine(initialHandler, value);
                     handler =
-                        Interlocked.CompareExchange(ref _autoDebugEventHandler, newHandler, initialHandler);
+                        Interlocked.CompareExchange(ref _actionEventHandler, newHandler, initialHandler);
                 }
                 while (handler != initialHandler);
             }
             remove
             {
                 EventHandler<ActionGenericEventArgs> handler =
-                    _autoDebugEventHandler;
+                    _actionEventHandler;
                 EventHandler<ActionGenericEventArgs> initialHandler;
                 // Same retry loop as add, so concurrent removals and additions are not lost.
                 do
@@ -58,7 +54,7 @@ namespace ActionHandling
                         (EventHandler<ActionGenericEventArgs>)
                         Delegate.Remove(initialHandler, value);
                     handler =
-                        Interlocked.CompareExchange(ref _autoDebugEventHandler, newHandler, initialHandler);
+                        Interlocked.CompareExchange(ref _actionEventHandler, newHandler, initialHandler);
                 }
                 while (handler != initialHandler);
             }
@@ -66,7 +62,7 @@ namespace ActionHandling
 
         public void FireGenericEvent(object[] args)
         {
-            EventHandler<ActionGenericEventArgs> handler = _autoDebugEventHandler;
+            EventHandler<ActionGenericEventArgs> handler = _actionEventHandler;
             if (handler != null)
                 handler(this, new ActionGenericEventArgs(args));
         }

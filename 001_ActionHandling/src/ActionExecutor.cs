@@ -8,11 +8,6 @@ namespace ActionHandling
     {
         private ManualResetEvent stopRequestedEvent = new ManualResetEvent(false);
 
-        public ActionExecutor()
-        {
-            
-        }
-
         public ManualResetEvent StopRequestedEvent
         {
             get
