@@ -34,15 +34,8 @@ namespace Utils
         {
             string text = "";
             bool success = this.Read(xPath, ref text);
-            bool parseSuccess;
             bool newValue = value;
-
-            if (success)
-                parseSuccess = Boolean.TryParse(text, out newValue);
-            else
-                parseSuccess = false;
-
-            success = parseSuccess;
+            success = success && Boolean.TryParse(text, out newValue);
 
             if (success)
                 value = newValue;
@@ -318,21 +311,21 @@ namespace Utils
         {
             string[] parts = xPath.Split('/');
             string parent = "";
-            XmlNode temp = null, oldTemp = xmlDocument.SelectSingleNode("settings");
+            XmlNode node = null, lastNode = xmlDocument.SelectSingleNode("settings");
             foreach (string part in parts)
             {
                 parent += part;
-                temp = xmlDocument.SelectSingleNode(parent);
-                if (temp == null)
+                node = xmlDocument.SelectSingleNode(parent);
+                if (node == null)
                 {
                     // Rebuilds the parent's markup by string, so segment names must be valid
                     // element names.
-                    oldTemp.InnerXml += "<" + part + "></" + part + ">";
+                    lastNode.InnerXml += "<" + part + "></" + part + ">";
                 }
-                oldTemp = xmlDocument.SelectSingleNode(parent);
+                lastNode = xmlDocument.SelectSingleNode(parent);
                 parent += "/";
             }
-            return oldTemp;
+            return lastNode;
         }
 
 
