@@ -57,12 +57,12 @@ namespace Displaying.BindingHelpers
             // Both handlers are made once per list box, so replacing the list adds none.
             if (modelHandler == null)
             {
-                modelHandler = (param0, param1) =>
+                modelHandler = (sender, args) =>
                 {
                     UpdateListBoxFromSelection(listBox);
                 };
                 listBox.SetValue(ModelHandlerProperty, modelHandler);
-                listBox.SelectionChanged += (param0, param1) =>
+                listBox.SelectionChanged += (sender, args) =>
                 {
                     UpdateSelectionFromListBox(listBox);
                 };

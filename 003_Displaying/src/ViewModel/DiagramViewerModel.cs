@@ -29,7 +29,7 @@ namespace Displaying.ViewModel
                 // and returns at once.
                 System.Windows.Application.Current.Dispatcher.BeginInvoke(showDiagram_delegate, _data);
             }
-            catch (System.Reflection.TargetInvocationException excp)
+            catch (System.Reflection.TargetInvocationException)
             {
             }
         }
@@ -156,7 +156,7 @@ namespace Displaying.ViewModel
             var mainSteps = new List<double>();
             var halfSteps = new List<double>();
             var partSteps = new List<double>();
-            var pow10 = CalcScale(minX, maxX, ref mainSteps, ref halfSteps, ref partSteps);
+            CalcScale(minX, maxX, ref mainSteps, ref halfSteps, ref partSteps);
 
             for (int i = 0; i < mainSteps.Count; i++)
             {
@@ -212,7 +212,7 @@ namespace Displaying.ViewModel
             var mainSteps = new List<double>();
             var halfSteps = new List<double>();
             var partSteps = new List<double>();
-            var pow10 = CalcScale(minY, maxY, ref mainSteps, ref halfSteps, ref partSteps);
+            CalcScale(minY, maxY, ref mainSteps, ref halfSteps, ref partSteps);
 
             for (int i = 0; i < mainSteps.Count; i++)
             {
@@ -356,7 +356,7 @@ namespace Displaying.ViewModel
 
             // Centres the list vertically and keeps it from starting above the top edge. Four
             // curves start at (90 - 20) / 2 = 35; thirty would give -30, so they start at 0.
-            int x1 = (int)Math.Max(drawYMax, (drawYMin - count * 5) / 2);
+            int top = (int)Math.Max(drawYMax, (drawYMin - count * 5) / 2);
 
             // With the plot 90 units tall, 18 entries fit in a column. Later entries start a new
             // column 30 units further right.
@@ -365,14 +365,12 @@ namespace Displaying.ViewModel
             for (int i = 0; i < count; i++)
             {
                 var geometry = new System.Windows.Media.GeometryGroup();
-                int num = i % perColumn;
-                int num1 = i / perColumn;
-
-                System.Windows.Media.Pen pen = pens[i % pens.Count];
+                int row = i % perColumn;
+                int column = i / perColumn;
 
                 var line = new System.Windows.Media.LineGeometry(
-                    new System.Windows.Point(drawXMax + 30 * num1 + 5, x1 + num * 5),
-                    new System.Windows.Point(drawXMax + 30 * num1 + 15, x1 + num * 5));
+                    new System.Windows.Point(drawXMax + 30 * column + 5, top + row * 5),
+                    new System.Windows.Point(drawXMax + 30 * column + 15, top + row * 5));
 
                 geometry.Children.Add(line);
 
@@ -384,7 +382,7 @@ namespace Displaying.ViewModel
 
                 var text = curveNames[i];
 
-                AddText(text, 3, drawXMax + 30 * num1 + 16, x1 + num * 5,
+                AddText(text, 3, drawXMax + 30 * column + 16, top + row * 5,
                        System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center);
             }
         }
