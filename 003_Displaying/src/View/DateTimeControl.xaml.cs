@@ -73,8 +73,7 @@ namespace Displaying.View
             }
             else
             {
-                DateTime today = new DateTime(dt.Year,dt.Month,dt.Day, dt.Hour, dt.Minute, dt.Second);
-                Time = today;
+                Time = new DateTime(dt.Year,dt.Month,dt.Day, dt.Hour, dt.Minute, dt.Second);
             }
         }
     }

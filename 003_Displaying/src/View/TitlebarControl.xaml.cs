@@ -46,7 +46,7 @@ namespace Displaying.View {
 
             // Only the top corners are rounded; for example UpperRadius 8 gives corners of 8, 8,
             // 0, 0.
-            TitleBorder.CornerRadius = new CornerRadius((double)UpperRadius, (double)UpperRadius, 0, 0);
+            TitleBorder.CornerRadius = new CornerRadius(UpperRadius, UpperRadius, 0, 0);
         }
 
         private void Minimize_Click(object sender, RoutedEventArgs e)

@@ -8,10 +8,6 @@ namespace Displaying.View
     /// </summary>
     public class WindowBase : System.Windows.Window
     {
-        public WindowBase()
-        {
-        }
-
         public bool CanMinimize
         {
             get

@@ -28,10 +28,10 @@ namespace Displaying.ViewModel
                     application.Dispatcher.BeginInvoke(showBitmap_delegate, _bitmap);
                 }
             }
-            catch (System.Reflection.TargetInvocationException excp)
+            catch (System.Reflection.TargetInvocationException)
             {
             }
-            catch (System.NullReferenceException excp)
+            catch (System.NullReferenceException)
             {
             }
         }

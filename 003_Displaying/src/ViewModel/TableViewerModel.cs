@@ -32,10 +32,10 @@ namespace Displaying.ViewModel
                     application.Dispatcher.BeginInvoke(showTable_delegate, _tableContent);
                 }
             }
-            catch (System.Reflection.TargetInvocationException excp)
+            catch (System.Reflection.TargetInvocationException)
             {
             }
-            catch (System.NullReferenceException excp)
+            catch (System.NullReferenceException)
             {
             }
         }

@@ -33,10 +33,9 @@ namespace Displaying.ViewModel {
             // registered with Window as owner.
             ContentControl targetControl = (ContentControl)d;
        
-            RoutedEventHandler loadedEvent = null;
             // Subscription waits for Loaded because the DataContext is usually not set when the
             // attached property is first applied.
-            loadedEvent = delegate (object sender, RoutedEventArgs v) {
+            RoutedEventHandler loadedEvent = delegate (object sender, RoutedEventArgs v) {
                 ContentControl control = sender as ContentControl;
                 ViewModelBase viewModelBase = control.DataContext as ViewModelBase;
                 // A DataContext that is not a ViewModelBase gets no hook, and the view-model's
@@ -74,8 +73,7 @@ namespace Displaying.ViewModel {
         private static void OnFileSaveChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
             ContentControl targetControl = (ContentControl)d;
 
-            RoutedEventHandler loadedEvent = null;
-            loadedEvent = delegate (object sender, RoutedEventArgs v) {
+            RoutedEventHandler loadedEvent = delegate (object sender, RoutedEventArgs v) {
                 ContentControl control = sender as ContentControl;
                 ViewModelBase viewModelBase = control.DataContext as ViewModelBase;
                 if (viewModelBase != null) {
@@ -112,8 +110,7 @@ namespace Displaying.ViewModel {
         private static void OnSelectFolderChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
             ContentControl targetControl = (ContentControl)d;
 
-            RoutedEventHandler loadedEvent = null;
-            loadedEvent = delegate (object sender, RoutedEventArgs v) {
+            RoutedEventHandler loadedEvent = delegate (object sender, RoutedEventArgs v) {
                 ContentControl control = sender as ContentControl;
                 ViewModelBase viewModelBase = control.DataContext as ViewModelBase;
                 if (viewModelBase != null) {
@@ -159,14 +156,14 @@ namespace Displaying.ViewModel {
             // blocks until the frame ends.
             var frame = new DispatcherFrame();
 
-            new Thread((ThreadStart)(() =>
+            new Thread(() =>
             {
                 // The sleep runs on a separate thread; clearing Continue afterwards lets PushFrame
                 // return, e.g. 1.5 gives about 1500 ms.
-                Thread.Sleep(TimeSpan.FromSeconds((double)seconds));
+                Thread.Sleep(TimeSpan.FromSeconds(seconds));
 
                 frame.Continue = false;
-            }))
+            })
             .Start();
 
             Dispatcher.PushFrame(frame);
