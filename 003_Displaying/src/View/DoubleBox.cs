@@ -70,10 +70,10 @@ namespace Displaying.View
         /// </summary>
         private static void LimitChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
-            DoubleBox o = obj as DoubleBox;
-            o.doubleValidationRule.Max = o.Max;
-            o.doubleValidationRule.Min = o.Min;
-            var expression = o.GetBindingExpression(DoubleBox.TextProperty);
+            DoubleBox doubleBox = obj as DoubleBox;
+            doubleBox.doubleValidationRule.Max = doubleBox.Max;
+            doubleBox.doubleValidationRule.Min = doubleBox.Min;
+            var expression = doubleBox.GetBindingExpression(DoubleBox.TextProperty);
             // Before Loaded there is no binding yet; DoubleBoxLoaded copies the limits again when it
             // attaches the rule.
             if (expression != null)
