@@ -90,11 +90,11 @@ namespace Displaying.BindingHelpers
 
         private static void UpdateSelectionFromListBox(ListBox listBox)
         {
+            IList modelSelection = GetSelectedItems(listBox);
             // With no model list there is nothing to write the selection into.
-            if (updateInProgress || GetSelectedItems(listBox) == null)
+            if (updateInProgress || modelSelection == null)
                 return;
             updateInProgress = true;
-            IList modelSelection = GetSelectedItems(listBox);
             // The model list is rebuilt from scratch, so its observers see a clear and then one
             // add per selected item. The flag makes the model's own handler return at once.
             modelSelection.Clear();
